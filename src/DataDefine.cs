@@ -1,5 +1,7 @@
 using UnityEngine;
 
+namespace U3DFrameWork
+{
 public class DataDefine
 {
 	/// <summary>
@@ -28,4 +30,5 @@ public class ToolsDoorDataModle
 	public int isNeedKey = 0;
 	public int searchDoorFlag = 0;	
 	public string searchDoorKeyText;
+}
 }
