@@ -130,7 +130,7 @@ public class Ray_Control : MonoBehaviour
                         time_choose = 0;
                         break;
                     case "Button_soundmin":
-                        if (value > 0 && value - 0.02f >= 0)
+                        if (value > 0 && value - 0.2f >= 0)
                         {
                             value -= 0.2f;
                         }

@@ -179,9 +179,9 @@ namespace Garvedex
                 if (isstopRotation)
                 {
                     isstopRotation = false;
-                    // Yaw gained while frozen, e.g. frozen at 90 and now at 93 gives panv.y = 3.
-                    // It replaces the previous panv rather than adding to it.
-                    panv = new Vector3(0f, ((initialCameraRotation * SensorHelper.rotation).eulerAngles.y-nexty), 0f);
+                    // Yaw gained while frozen, e.g. frozen at 90 and now at 93 adds 3 to panv.y,
+                    // on top of what earlier freezes gained.
+                    panv += new Vector3(0f, ((initialCameraRotation * SensorHelper.rotation).eulerAngles.y-nexty), 0f);
                     return;
                 }
             }
