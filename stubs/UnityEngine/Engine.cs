@@ -24,7 +24,6 @@ namespace UnityEngine
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxEditor = 16,
     }
 
     public class AsyncOperation
@@ -166,7 +165,7 @@ namespace UnityEngine
 
     public class AndroidJavaObject
     {
-        private readonly string m_className;
+        protected readonly string m_className;
 
         public AndroidJavaObject(string className, params object[] args) { m_className = className; }
 
@@ -180,9 +179,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        private readonly string m_className;
-
-        public AndroidJavaClass(string className) : base(className) { m_className = className; }
+        public AndroidJavaClass(string className) : base(className) { }
 
         /// <summary>The phone offers one static field: UnityPlayer.currentActivity.</summary>
         public T GetStatic<T>(string fieldName)

@@ -16,6 +16,8 @@ namespace UnityEngine
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
 
+        internal Object CloneMembers() { return (Object)MemberwiseClone(); }
+
         private static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
         /// <summary>As in Unity, a destroyed object compares equal to null.</summary>
@@ -280,9 +282,7 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public int width { get; private set; }
-        public int height { get; private set; }
+        public Texture2D(int width, int height) { }
     }
 
     public class AudioClip : Object { }
