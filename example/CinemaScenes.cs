@@ -13,20 +13,20 @@ namespace Example
     /// </summary>
     public static class CinemaScenes
     {
-        public static readonly string[] Scenes =
+        private static readonly string[] Scenes =
         {
             DriveInfo.ROOT_LOADING, DriveInfo.SCENE_IMAX_2D, DriveInfo.SCENE_IMAX_3D, DriveInfo.SCENE_PANORAMA,
         };
 
         /// <summary>The control panel's buttons, left to right.</summary>
-        public static readonly string[] ControlButtons =
+        private static readonly string[] ControlButtons =
         {
             "Button_back", "Button_play", "Button_pause", "Button_next", "Button_exit",
             "Button_soundmin", "Button_soundmax", "Button_config", "Button_focus", "Button_quit",
         };
 
         /// <summary>The settings panel's buttons, left to right.</summary>
-        public static readonly string[] SettingButtons = { "Button_big", "Button_middle", "Button_small", "Button_esc" };
+        private static readonly string[] SettingButtons = { "Button_big", "Button_middle", "Button_small", "Button_esc" };
 
         public static void Register()
         {
