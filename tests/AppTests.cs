@@ -298,15 +298,15 @@ namespace Tests
         {
             AppInit app = Boot();
             Host.FilmLengths["movie_2D.mp4"] = 60000;
-            Host.FeedGyro(Quaternion.Euler(5f, 40f, 0f), Vector3.zero);
+            Host.FeedGyro(Quaternion.Euler(8f, 70f, 0f), Vector3.zero);
             app.PlayInternetMovie("movie_2D.mp4");
             Host.Run(1f);
             AssertAngle(0f, Host.Find("SceneRoot").transform.rotation.eulerAngles.y);
             AssertAngle(0f, Yaw);
 
-            Turn(Quaternion.Euler(5f, 70f, 0f), 0.2f);
+            Turn(Quaternion.Euler(8f, 115f, 0f), 0.2f);
             Host.Run(1f);
-            AssertAngle(30f, Yaw);
+            AssertAngle(45f, Yaw);
         }
 
         [Fact]

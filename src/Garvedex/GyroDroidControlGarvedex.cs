@@ -109,7 +109,7 @@ namespace Garvedex
                 m_rs.Init(this.gameObject);
 
                 Vector3 euler = (initialCameraRotation * SensorHelper.rotation).eulerAngles;
-                transform.rotation = Quaternion.EulerAngles(0, euler.y, 0);
+                transform.rotation = Quaternion.Euler(0, euler.y, 0);
 
                 m_rs.lookAtCameraForward();
             }

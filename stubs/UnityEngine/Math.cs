@@ -75,12 +75,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        /// <summary>Unity's obsolete form: the same rotation as Euler, with the angles in radians.</summary>
-        public static Quaternion EulerAngles(float x, float y, float z)
-        {
-            return Euler(x * Mathf.Rad2Deg, y * Mathf.Rad2Deg, z * Mathf.Rad2Deg);
-        }
-
         /// <summary>Degrees, each in 0..360.</summary>
         public Vector3 eulerAngles
         {
