@@ -29,6 +29,7 @@ namespace Tests
         [InlineData("film_LR3D.mkv", "Cinema_Imax_3D")]
         [InlineData("film_3DCNM.mp4", "Cinema_Panorama")]
         [InlineData("film_IMAX.mp4", "Cinema_Imax_2D")]
+        [InlineData("http://host/live_stream", "Cinema_Imax_2D")]
         [InlineData("film_2DCNM.mp4", null)]
         [InlineData("film_FBS.mp4", null)]
         [InlineData("film_BS.mp4", null)]

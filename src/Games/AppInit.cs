@@ -92,9 +92,9 @@ namespace Games
            FacadeManager.instance.sendMessage(MessageType.SHOW_HIDE_LIST_UI, false);
            DataCacheManager.FilmPath = path;
            // The type is the text between the last "_" and the next "."; "movie_LR3D.mp4" gives
-           // "LR3D". Without a "." after the last "_", Substring throws.
+           // "LR3D". Without a "." after the last "_", the type runs to the end of the path.
            var key = path.Substring(path.LastIndexOf("_") + 1);
-           var filmType = key.Substring(0, key.IndexOf("."));
+           var filmType = key.IndexOf(".") < 0 ? key : key.Substring(0, key.IndexOf("."));
             // 判断播放类型
             switch (filmType)
             {
