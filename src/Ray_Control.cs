@@ -76,7 +76,7 @@ public class Ray_Control : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        m_ray.direction = rayEnd.position;
+        m_ray.direction = rayEnd.position - m_ray.origin;
         if (Time.frameCount % 5 == 0)
         {
             if (MyMediaVideoControl.getInstance.mediaControl.GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING)

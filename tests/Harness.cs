@@ -61,7 +61,8 @@ namespace Tests
         public static string Gazed()
         {
             RaycastHit hit;
-            Ray ray = new Ray(Host.Find("Gaze").transform.position, Host.Find("RayEnd").transform.position);
+            Vector3 origin = Host.Find("Gaze").transform.position;
+            Ray ray = new Ray(origin, Host.Find("RayEnd").transform.position - origin);
             return Physics.Raycast(ray, out hit) ? hit.collider.name : null;
         }
 
