@@ -151,7 +151,7 @@ namespace Tests
 
     public class ResourceCacheTests
     {
-        private static readonly ResourcesCacheManager Cache = ResourcesCacheManager.instance();
+        private static ResourcesCacheManager Cache { get { return ResourcesCacheManager.instance(); } }
 
         [Fact]
         public void GameObjectsAreLoadedOnceAndEachCreateGivesACopy()
@@ -203,6 +203,27 @@ namespace Tests
             Cache.RemoveAudioWithCache("beep");
             Assert.Null(Cache.LoadTextureWithCache("Missing/", "icon"));
             Assert.Null(Cache.LoadAudioWithCache("Missing/", "beep"));
+        }
+
+        [Fact]
+        public void APurgedCacheIsCollectedAndTheNextOneStillLoads()
+        {
+            Host.Reset();
+            Host.EchoLog = false;
+            WeakReference purged = LoadAndPurge();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(purged.IsAlive);
+
+            Assert.IsType<Texture2D>(Cache.LoadTextureWithCache("Cache/", "icon"));
+        }
+
+        private static WeakReference LoadAndPurge()
+        {
+            Assert.NotNull(Cache.LoadTextureWithCache("Cache/", "icon"));
+            WeakReference purged = new WeakReference(Cache);
+            ResourcesCacheManager.PurgeResourcesCacheManager();
+            return purged;
         }
 
         [Fact]

@@ -19,18 +19,17 @@ namespace U3DFrameWork
 		}
 		
 		/// <summary>
-		/// Finalizer runs on the finalizer thread, where Unity object calls are not allowed.
+		/// Finalizer runs on the finalizer thread, where Unity object calls are not allowed, so it
+		/// only drops references; PurgeResourcesCacheManager clears the shared cache.
 		/// </summary>
 		~ResourcesCacheManager()
 		{
-			clear();
 			m_dic_gameobjects = null;
 		}
 		
 		
 		private void clear ()
 		{
-			m_lock		= null;
 			m_headpath	= null;
 
 
@@ -538,6 +537,7 @@ namespace U3DFrameWork
 		public static void PurgeResourcesCacheManager()
 		{
 			if (gSharedResouceCacheManager != null) {    
+				gSharedResouceCacheManager.clear();
 				gSharedResouceCacheManager = null;
 			}
 		}
