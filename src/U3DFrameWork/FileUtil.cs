@@ -29,7 +29,7 @@ namespace U3DFrameWork
 
 			// Throws if the file is absent; the null branch below is never reached, as a
 			// constructor never returns null.
-			FileStream fs  = new FileStream( _path_file, FileMode.Open);
+			FileStream fs  = new FileStream( _path_file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
 			if ( null != fs) {
 				
