@@ -19,7 +19,7 @@ namespace Games{
             get
             {
                 if (m_Instance == null)
-                    m_Instance = new MyMediaVideoControl();
+                    m_Instance = FindObjectOfType<MyMediaVideoControl>();
                 return m_Instance;
             }
         }

@@ -39,7 +39,7 @@ namespace Garvedex
             {
                 if (m_Instance == null)
                 {
-                    m_Instance = new GyroDroidControlGarvedex();
+                    m_Instance = FindObjectOfType<GyroDroidControlGarvedex>();
                 }
                 return m_Instance;
             }

@@ -75,6 +75,20 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
+        /// <summary>The first component of the type on an active object, awake or not yet.</summary>
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (GameObject go in Host.objects)
+            {
+                T found = go.GetComponent<T>();
+                if (found != null && go.activeInHierarchy)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component).gameObject;
